@@ -30,6 +30,8 @@ public static class Program {
 	public static void Start()
 	{
 		Engine.scenes[0] = Menu;
+		for (int n = 1; n <= 10; n++)
+			Engine.scenes[n] = Level;
 		Engine.Load(0);
 		Engine.Frame(Step);
 	}
@@ -98,6 +100,66 @@ public static class Program {
 		Button("Back", o, "LevelSBackButton");
 		menu.NightLevels = Enumerable.Range(1, 10).Select(n => Button("Level" + n, o, "Level" + n)).ToArray();
 		menu.NLock = Enumerable.Range(2, 9).Select(n => new GameObject("Lock" + n).AddComponent<UISprite>()).ToArray();
+	}
+
+	/// <summary>
+	/// Every level has the same layout. The player stands at the origin facing +z; the enemy
+	/// patrols across the player's line of sight 4.5 units ahead, between two movepoints, with a
+	/// stone on its path; a third movepoint behind the player turns the enemy when it comes close.
+	/// </summary>
+	static void Level()
+	{
+		GameObject camera = new GameObject("NGUICamera");
+		GamePlay play = camera.AddComponent<GamePlay>();
+		camera.AddComponent<TimerScript>();
+		camera.AddComponent<AudioSource>();
+		Panels("PausePanel", "ButtonsPanel", "GaneOverPanel", "GameCompletePanel");
+		play.EnemyesLabel = new GameObject("EnemyesLabel").AddComponent<UILabel>();
+		play.HealthBar = new GameObject("HealthBar").AddComponent<UISprite>();
+		play.ControlFreak = new GameObject("ControlFreak");
+		play.Player = new GameObject("Player");
+		play.Player.AddComponent<ray>().UIScriptcalling = camera;
+		play.PlayerRagdoll = Prefab("PlayerRagdoll");
+		GameObject enemy = Body("Enemy", -1, 0, 4.5f);
+		enemy.transform.localEulerAngles = new Vector3(0, 270, 0);
+		enemydead dead = enemy.AddComponent<enemydead>();
+		dead.Player = play.Player.transform;
+		dead.Fire = new AnimationClip { name = "Fire" };
+		dead.Ragdolll = Prefab("Ragdoll");
+		enemy.AddComponent<Animation>();
+		enemy.AddComponent<Movesoldier>();
+		enemy.AddComponent<collideWithEnemy>();
+		Body("movepoint", -6, 1, 4.5f);
+		Body("movepoint", 6, 1, 4.5f);
+		Body("movepoint", 0, 1, -2).GetComponent<Collider>().radius = 1;
+		Body("Stone", -2.2f, 0, 4.5f).tag = "Stone";
+		Button("Pause", camera, "PauseButton");
+		Button("Resume", camera, "ResumeButton");
+		Button("Restart", camera, "RestartGame");
+		Button("Next", camera, "NextButton");
+		Button("Menu", camera, "MainMenu");
+		Button("Rate", camera, "RateGameButton");
+	}
+
+	/// <summary>
+	/// An object with a collider.
+	/// </summary>
+	static GameObject Body(string name, float x, float y, float z)
+	{
+		GameObject body = new GameObject(name);
+		body.transform.position = new Vector3(x, y, z);
+		body.AddComponent<Collider>();
+		return body;
+	}
+
+	/// <summary>
+	/// A prefab is kept outside the scene.
+	/// </summary>
+	static GameObject Prefab(string name)
+	{
+		GameObject prefab = new GameObject(name);
+		Engine.objects.Remove(prefab);
+		return prefab;
 	}
 
 	static void Panels(params string[] names)
