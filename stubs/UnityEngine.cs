@@ -228,8 +228,8 @@ public static class Physics {
 		{
 			Vector3 toCentre = c.transform.position - origin;
 			float along = Vector3.Dot(toCentre, direction), square = c.radius * c.radius;
-			float aside = Vector3.Dot(toCentre, toCentre) - along * along;
-			if (Vector3.Dot(toCentre, toCentre) < square || aside > square)
+			float apart = Vector3.Dot(toCentre, toCentre), aside = apart - along * along;
+			if (apart < square || aside > square)
 				continue;
 			float distance = along - MathF.Sqrt(square - aside);
 			if (distance < 0 || distance > maxDistance)
