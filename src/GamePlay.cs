@@ -11,13 +11,13 @@ public class GamePlay : MonoBehaviour {
 	public int EnemyesDead;
 	public UILabel EnemyesLabel;
 	public GameObject ControlFreak;
-	AudioSource[] audio1;
+	AudioSource[] audioSources;
 	public UISprite HealthBar;
 	private float health;
 	// Ragadoll and Player game play 
 	public GameObject Player;
 	public GameObject PlayerRagdoll;
-	int a;
+	int gameOverFlag;
 	/// <summary>
 	/// Scene index 1 to 10 sets the kill target. Index n needs n+1 kills, so index 1 needs 2 and
 	/// index 9 needs 10. Index 10 also needs 10. Any other index keeps the Inspector value.
@@ -86,7 +86,7 @@ public class GamePlay : MonoBehaviour {
 
 		// Resetting this lets Playerhealth spawn the ragdoll and start game over again in the new
 		// level.
-		a= 1;
+		gameOverFlag= 1;
 		health = 10f;
 		HealthBar.fillAmount = 1f;
 		// The label shows the target first and the count second, so level 4 starts as "5 / 0".
@@ -105,7 +105,7 @@ public class GamePlay : MonoBehaviour {
 	void Update () {
 		// This is refreshed every frame so SoundMute and SoundOn reach audio sources created after
 		// Start. Both depend on this list, so they throw if called before the first Update.
-		audio1 = (AudioSource[])FindObjectsOfType(typeof(AudioSource));
+		audioSources = (AudioSource[])FindObjectsOfType(typeof(AudioSource));
 		// Completion is checked every frame, so the level-complete step repeats for as long as the
 		// kill count meets the target.
 		LevelCompleteSystem();
@@ -124,11 +124,11 @@ public class GamePlay : MonoBehaviour {
 			Player.SetActive(false);	
 			// The flag makes the ragdoll and game over happen only once. Player is still
 			// deactivated on every later call.
-			if(a == 1)
+			if(gameOverFlag == 1)
 			{
 			Instantiate(PlayerRagdoll,Player.transform.position,Player.transform.rotation);
 			GameOverFunction();
-			a= 2;
+			gameOverFlag= 2;
 			}
 		}
 		
@@ -230,14 +230,14 @@ public class GamePlay : MonoBehaviour {
 	
 	public void SoundMute()
 	{
-		for (int i = 0; i < audio1.Length; i++)
-                    audio1[i].mute = true;	
+		for (int i = 0; i < audioSources.Length; i++)
+                    audioSources[i].mute = true;	
 	}
 	
 	public void SoundOn()
 	{
-		for (int i =0;i<audio1.Length;i++)
-			audio1[i].mute= false;
+		for (int i =0;i<audioSources.Length;i++)
+			audioSources[i].mute= false;
 	}
 		/// <summary>
 		/// Kill thresholds match the targets set in Start. Completing scene n raises "NightLevels"
