@@ -15,7 +15,7 @@ public class Movesoldier : MonoBehaviour {
 	void Update () {
 		Vector3 forward = transform.TransformDirection(Vector3.forward);
 		Debug.DrawRay(transform.position, forward, Color.red); 
-		transform.Translate(new Vector3(0,0,1) * Time.deltaTime * 1f);
+		transform.Translate(Vector3.forward * Time.deltaTime * 1f);
 		
 		Vector3 fwd = transform.TransformDirection(Vector3.forward);
 		
